@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DrawGizmos : MonoBehaviour {
+
+	public DrawGizmos()
+	{
+
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	void  OnDrawGizmosSelected (){
+		Gizmos.color = Color.red;	
+		// Drawn only in the editor, while the object is selected, as a red sphere with a radius of
+		// 1 unit.
+		Gizmos.DrawSphere (transform.position, 1f);
+
+	}
+}
