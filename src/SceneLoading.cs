@@ -7,14 +7,16 @@ public class SceneLoading : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Invoke matches a method by name, and no MainMenu method is present on this class, so
-        // nothing is called.
         Invoke("MainMenu",3.0f);
     }
 
     // Update is called once per frame
     void Update()
     {
+    }
+    void MainMenu()
+    {
+        SceneManager.LoadSceneAsync("MainMenu");
     }
     public void LvOne()
     {

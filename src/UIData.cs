@@ -185,9 +185,9 @@ public class UIData : MonoBehaviour
     public bool Probability(int id)
     {
         // Random.Range with ints excludes the upper bound, so i runs from 1 to 100 and the result
-        // is true with chance (id-1)%. For example, id 30 gives 29%.
+        // is true with chance id%. For example, id 30 gives 30%.
         int i = Random.Range(1, 101);
-        if (i < id)
+        if (i <= id)
         {
             return true;
         }
