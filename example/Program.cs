@@ -15,10 +15,7 @@ while ((line = Console.ReadLine()) != null)
     if (words.Length == 0) continue;
     try
     {
-        if (words[0] == "wait")
-        {
-            for (int i = (int)Math.Round(double.Parse(words[1]) / Scene.FrameTime); i > 0; i--) Engine.Frame(Scene.FrameTime);
-        }
+        if (words[0] == "wait") Scene.Wait(float.Parse(words[1]));
         else if (words[0] == "select") Engine.Select(GameObject.Find(words[1]));
         else if (words[0] == "show")
         {
@@ -94,6 +91,11 @@ public static class Scene
         {
             Engine.Frame(FrameTime);
         }
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Engine.Frame(FrameTime);
     }
 
     static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();

@@ -28,11 +28,6 @@ public class JobTests
         Printed();
     }
 
-    static void Wait(float seconds)
-    {
-        for (int i = (int)Math.Round(seconds / Scene.FrameTime); i > 0; i--) Engine.Frame(Scene.FrameTime);
-    }
-
     // What was printed since the last call.
     string Printed()
     {
@@ -49,10 +44,10 @@ public class JobTests
     public void SplashHidesAfterTwoAndAHalfSecondsOnTheFirstStartOnly()
     {
         Start();
-        Wait(2.4f);
+        Scene.Wait(2.4f);
         Assert.NotNull(Find("Splash"));
         Assert.Equal(0, PlayerPrefs.GetInt("firstgame"));
-        Wait(0.1f);
+        Scene.Wait(0.1f);
         Assert.Null(Find("Splash"));
         Assert.Equal(1, PlayerPrefs.GetInt("firstgame"));
 
@@ -65,9 +60,9 @@ public class JobTests
     public void LoadingScreenAsksForTheMainMenuAfterThreeSeconds()
     {
         Start();
-        Wait(2.9f);
+        Scene.Wait(2.9f);
         Assert.DoesNotContain("MainMenu", Printed());
-        Wait(0.1f);
+        Scene.Wait(0.1f);
         Assert.Contains("SceneManager.LoadSceneAsync(MainMenu)", Printed());
 
         Send("Loading.LvOne");
@@ -176,7 +171,7 @@ public class JobTests
     public void WeaponTurnsByItsSpeedEachFrame()
     {
         Start();
-        Wait(1);
+        Scene.Wait(1);
         Assert.Equal(31 * 0.2f, Find("Pistol").transform.eulerAngles.y, 3);
     }
 
