@@ -20,10 +20,8 @@ public class SceneLoading : MonoBehaviour
     }
     public void LvOne()
     {
-        // Two loads are started together, one by build index and one by name through the older
-        // API.
+        CancelInvoke("MainMenu");
         SceneManager.LoadSceneAsync(1);
-        Application.LoadLevelAsync("MainMenu");
     }
 
 }

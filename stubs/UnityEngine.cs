@@ -81,6 +81,7 @@ namespace UnityEngine
             if (GetType().GetMethod(methodName, Engine.Any) == null) Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
             else Engine.invokes.Add((this, methodName, Engine.time + time));
         }
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
         public void StartCoroutine(string methodName) => Engine.Step((IEnumerator)GetType().GetMethod(methodName, Engine.Any).Invoke(this, null));
     }
 
@@ -185,11 +186,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
         public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
-    }
-
-    public static class Application
-    {
-        public static void LoadLevelAsync(string name) => Debug.Log("Application.LoadLevelAsync(" + name + ")");
     }
 
     // Kept in memory; KeepIn (not Unity's) also keeps them in a file, as a device does between starts.

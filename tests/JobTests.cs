@@ -65,8 +65,11 @@ public class JobTests
         Scene.Wait(0.1f);
         Assert.Contains("SceneManager.LoadSceneAsync(MainMenu)", Printed());
 
+        Engine.Clear();
+        Start();
         Send("Loading.LvOne");
-        Assert.Equal("SceneManager.LoadSceneAsync(1)\nApplication.LoadLevelAsync(MainMenu)\n", Printed());
+        Scene.Wait(3);
+        Assert.Equal("SceneManager.LoadSceneAsync(1)\n", Printed());
     }
 
     [Fact]
