@@ -159,10 +159,10 @@ public class UIData : MonoBehaviour
         // The stored string grows by one "/date" entry per new day and is never trimmed. The long
         // date format follows the device culture, so changing the locale can make the same day
         // count as new again.
-        if (PlayerPrefs.GetString("AllDay").Contains(System.DateTime.Now.ToLongDateString().ToString()) == false)
+        if (PlayerPrefs.GetString("AllDay").Contains(System.DateTime.Now.ToLongDateString()) == false)
         {
             string dates = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", dates + '/'+ System.DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", dates + '/'+ System.DateTime.Now.ToLongDateString());
          
             return true;
         }
@@ -204,12 +204,12 @@ public class UIData : MonoBehaviour
             //解锁地图
             for (int i = 1; i <= 20; i++)
             {
-                string raw = "ML" + i;
+                string key = "ML" + i;
              
-                Debug.Log("关卡==========="+ PlayerPrefs.GetInt(raw));
+                Debug.Log("关卡==========="+ PlayerPrefs.GetInt(key));
                 // A missing key reads as 0, so this unlocks the lowest locked level among ML1 to
                 // ML20 and only that one per video.
-                if (PlayerPrefs.GetInt(raw) == 0)
+                if (PlayerPrefs.GetInt(key) == 0)
                 {
                     Debug.Log("解锁关卡======="+i);
                     PlayerPrefs.SetInt("ML" + i, 1);
@@ -233,7 +233,7 @@ public class UIData : MonoBehaviour
     {
         // The path must match the scene hierarchy exactly, or Find returns null and the next line
         // throws.
-        GameObject MenuKeys = GameObject.Find("GameManager/MenuManager");
-        MenuKeys.GetComponent<MenuManager>().buysuccess(pid);
+        GameObject menuManager = GameObject.Find("GameManager/MenuManager");
+        menuManager.GetComponent<MenuManager>().buysuccess(pid);
     }
 }
