@@ -50,19 +50,19 @@ public class WeaponSwitch : MonoBehaviour
         // made from outside also updates the display.
         if (currentWeapon >= totalWeapon - 1)
         {
-            nextBtn.gameObject.SetActive(false);
+            nextBtn.SetActive(false);
         }
         else
         {
-            nextBtn.gameObject.SetActive(true);
+            nextBtn.SetActive(true);
         }
         if (currentWeapon <=  0)
         {
-            preBtn.gameObject.SetActive(false);
+            preBtn.SetActive(false);
         }
         else
         {
-            preBtn.gameObject.SetActive(true);
+            preBtn.SetActive(true);
         }
         // Stat panels exist only for indices 0 to 5; any extra entries in weapons leave the
         // previous stats on screen.
@@ -139,11 +139,11 @@ public class WeaponSwitch : MonoBehaviour
         {
             if (i == index)
             {
-                weapons[i].gameObject.SetActive(true);
+                weapons[i].SetActive(true);
             }
             else
             {
-                weapons[i].gameObject.SetActive(false);
+                weapons[i].SetActive(false);
             }
         }
         // Only the first weapon shows Play; the others show the video button, whose success path

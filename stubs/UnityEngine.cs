@@ -26,7 +26,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
