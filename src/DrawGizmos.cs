@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class DrawGizmos : MonoBehaviour {
 
-	public DrawGizmos()
-	{
-
-	}
-	
 	// Use this for initialization
 	void Start () {
 		
