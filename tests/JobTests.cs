@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of shared/JOBS.md, each on the example's scene, driven as the example drives it.
+// The menus' jobs, each on the example's scene, driven as the example drives it.
 public class JobTests
 {
     readonly StringWriter output = new StringWriter();
