@@ -212,7 +212,7 @@ public class UIData : MonoBehaviour
                 if (PlayerPrefs.GetInt(key) == 0)
                 {
                     Debug.Log("解锁关卡======="+i);
-                    PlayerPrefs.SetInt("ML" + i, 1);
+                    PlayerPrefs.SetInt(key, 1);
                     break;
                 }
             }
